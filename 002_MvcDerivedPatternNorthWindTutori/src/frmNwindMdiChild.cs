@@ -116,7 +116,7 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Harness
 		private void frmNwindMdiChild_Load(object sender, System.EventArgs e)
 		{
 			// Tell the controller to load the employee tree
-			NwindController.ControlHub(Controller.NorthWindControlMessages.LoadNwindTree);
+			NwindController.ControlHub(Controller.NorthWindControlMessages.LoadTreeData);
 		}
 
 		private void tvwNwindEmployees_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)

@@ -476,10 +476,10 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Viewports
 			// the data file.
 			NwindModel.EmployeeDal.sqlCmdSelectOrder.Parameters["@OrderID"].Value = id;
 			// Both queries get the same id so the header and the line items describe one order.
-			// They are set before UpdateAll is sent so the refresh uses the new id.
+			// They are set before LoadOrderDetails is sent so the refresh uses the new id.
 			NwindModel.EmployeeDal.sqlCmdSelectOrderDetails.Parameters["@OrderID"].Value = id;
 			// Tell the Controller to refesh the model and update the viewport.
-			NwindController.ControlHub( Controller.NorthWindControlMessages.UpdateAll );
+			NwindController.ControlHub( Controller.NorthWindControlMessages.LoadOrderDetails );
 		}
 
 		/// <summary>
