@@ -103,7 +103,7 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Dal {
         
         public NwindEmployeeDal() {
             this.InitializeComponent();
-            this.sqlConNwind.ConnectionString = "server=dbserver.example;initial catalog=Northwind;user id=sa;password=<password>;";
+            this.sqlConNwind.ConnectionString = System.Configuration.ConfigurationSettings.AppSettings["ConnectionString"];
         }
     }
 }
