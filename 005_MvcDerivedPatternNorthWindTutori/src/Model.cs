@@ -94,85 +94,85 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Models
             // The arguments are name, type, size, direction, isNullable, precision, scale, source
             // column, source row version and value. Because a source column is set, the adapter
             // fills each parameter from that column of the row it is updating in
-            // tblSelectEmployee. DataRowVersion.Original makes it read the value the row held when
-            // it was last accepted.
+            // tblSelectEmployee. DataRowVersion.Current makes it read the value the row holds now,
+            // with the user's edit.
             employeeDal.sqlCmdUpdateEmployee.Parameters.Add(new System.Data.SqlClient.SqlParameter("@EmployeeID",
                 System.Data.SqlDbType.Int, 4,
                 System.Data.ParameterDirection.Input, false, 0, 0,
                 Employee.tblSelectEmployee.Columns["EmployeeID"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateEmployee.Parameters.Add(new System.Data.SqlClient.SqlParameter("@FirstName",
                 System.Data.SqlDbType.NVarChar, 10,
                 System.Data.ParameterDirection.Input, false, 0, 0,
                 Employee.tblSelectEmployee.Columns["FirstName"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateEmployee.Parameters.Add(new System.Data.SqlClient.SqlParameter("@LastName",
                 System.Data.SqlDbType.NVarChar, 20,
                 System.Data.ParameterDirection.Input, false, 0, 0,
                 Employee.tblSelectEmployee.Columns["LastName"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateEmployee.Parameters.Add(new System.Data.SqlClient.SqlParameter("@TitleOfCourtesy",
                 System.Data.SqlDbType.NVarChar, 25,
                 System.Data.ParameterDirection.Input, true, 0, 0,
                 Employee.tblSelectEmployee.Columns["TitleOfCourtesy"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateEmployee.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Title",
                 System.Data.SqlDbType.NVarChar, 30,
                 System.Data.ParameterDirection.Input, true, 0, 0,
                 Employee.tblSelectEmployee.Columns["Title"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateEmployee.Parameters.Add(new System.Data.SqlClient.SqlParameter("@BirthDate",
                 System.Data.SqlDbType.DateTime, 16,
                 System.Data.ParameterDirection.Input, true, 0, 0,
                 Employee.tblSelectEmployee.Columns["BirthDate"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateEmployee.Parameters.Add(new System.Data.SqlClient.SqlParameter("@HireDate",
                 System.Data.SqlDbType.DateTime, 16,
                 System.Data.ParameterDirection.Input, true, 0, 0,
                 Employee.tblSelectEmployee.Columns["HireDate"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateEmployee.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Address",
                 System.Data.SqlDbType.NVarChar, 60,
                 System.Data.ParameterDirection.Input, true, 0, 0,
                 Employee.tblSelectEmployee.Columns["Address"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateEmployee.Parameters.Add(new System.Data.SqlClient.SqlParameter("@City",
                 System.Data.SqlDbType.NVarChar, 15,
                 System.Data.ParameterDirection.Input, true, 0, 0,
                 Employee.tblSelectEmployee.Columns["City"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateEmployee.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Region",
                 System.Data.SqlDbType.NVarChar, 15,
                 System.Data.ParameterDirection.Input, true, 0, 0,
                 Employee.tblSelectEmployee.Columns["Region"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateEmployee.Parameters.Add(new System.Data.SqlClient.SqlParameter("@PostalCode",
                 System.Data.SqlDbType.NVarChar, 10,
                 System.Data.ParameterDirection.Input, true, 0, 0,
                 Employee.tblSelectEmployee.Columns["PostalCode"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateEmployee.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Country",
                 System.Data.SqlDbType.NVarChar, 15,
                 System.Data.ParameterDirection.Input, true, 0, 0,
                 Employee.tblSelectEmployee.Columns["Country"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateEmployee.Parameters.Add(new System.Data.SqlClient.SqlParameter("@HomePhone",
                 System.Data.SqlDbType.NVarChar, 24,
                 System.Data.ParameterDirection.Input, true, 0, 0,
                 Employee.tblSelectEmployee.Columns["HomePhone"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateEmployee.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Extension",
                 System.Data.SqlDbType.NVarChar, 4,
                 System.Data.ParameterDirection.Input, true, 0, 0,
                 Employee.tblSelectEmployee.Columns["Extension"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             // The size is (1024 * 1024 * 1024) - 1, which is 1,073,741,824 - 1 = 1,073,741,823.
             // That is the NText maximum in characters and still fits in an int.
             employeeDal.sqlCmdUpdateEmployee.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Notes",
                 System.Data.SqlDbType.NText, (1024 * 1024 * 1024) - 1,
                 System.Data.ParameterDirection.Input, true, 0, 0,
                 Employee.tblSelectEmployee.Columns["Notes"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
 
             employeeDal.sqlDadMultiUse.Fill(Employee, Employee.tblSelectEmployee.TableName);
 
@@ -203,63 +203,63 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Models
             // The order update command is shared and rebuilt on every order selection. Clearing it
             // first stops duplicate parameter names from building up.
             employeeDal.sqlCmdUpdateOrder.Parameters.Clear();
-            // Each parameter is bound to a column of tblSelectOrder, and the Original row version
+            // Each parameter is bound to a column of tblSelectOrder, and the Current row version
             // is read when the adapter runs the update.
             employeeDal.sqlCmdUpdateOrder.Parameters.Add(new System.Data.SqlClient.SqlParameter("@OrderID",
                 System.Data.SqlDbType.Int, 4,
                 System.Data.ParameterDirection.Input, false, 0, 0,
                 Employee.tblSelectOrder.Columns["OrderID"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateOrder.Parameters.Add(new System.Data.SqlClient.SqlParameter("@OrderDate",
                 System.Data.SqlDbType.DateTime, 16,
                 System.Data.ParameterDirection.Input, false, 0, 0,
                 Employee.tblSelectOrder.Columns["OrderDate"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateOrder.Parameters.Add(new System.Data.SqlClient.SqlParameter("@RequiredDate",
                 System.Data.SqlDbType.DateTime, 16,
                 System.Data.ParameterDirection.Input, false, 0, 0,
                 Employee.tblSelectOrder.Columns["RequiredDate"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateOrder.Parameters.Add(new System.Data.SqlClient.SqlParameter("@ShippedDate",
                 System.Data.SqlDbType.DateTime, 16,
                 System.Data.ParameterDirection.Input, false, 0, 0,
                 Employee.tblSelectOrder.Columns["ShippedDate"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateOrder.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Freight",
                 System.Data.SqlDbType.Money, 8,
                 System.Data.ParameterDirection.Input, false, 0, 0,
                 Employee.tblSelectOrder.Columns["Freight"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateOrder.Parameters.Add(new System.Data.SqlClient.SqlParameter("@ShipName",
                 System.Data.SqlDbType.NVarChar, 40,
                 System.Data.ParameterDirection.Input, false, 0, 0,
                 Employee.tblSelectOrder.Columns["ShipName"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateOrder.Parameters.Add(new System.Data.SqlClient.SqlParameter("@ShipAddress",
                 System.Data.SqlDbType.NVarChar, 60,
                 System.Data.ParameterDirection.Input, false, 0, 0,
                 Employee.tblSelectOrder.Columns["ShipAddress"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateOrder.Parameters.Add(new System.Data.SqlClient.SqlParameter("@ShipCity",
                 System.Data.SqlDbType.NVarChar, 15,
                 System.Data.ParameterDirection.Input, false, 0, 0,
                 Employee.tblSelectOrder.Columns["ShipCity"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateOrder.Parameters.Add(new System.Data.SqlClient.SqlParameter("@ShipRegion",
                 System.Data.SqlDbType.NVarChar, 15,
                 System.Data.ParameterDirection.Input, false, 0, 0,
                 Employee.tblSelectOrder.Columns["ShipRegion"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateOrder.Parameters.Add(new System.Data.SqlClient.SqlParameter("@ShipPostalCode",
                 System.Data.SqlDbType.NVarChar, 15,
                 System.Data.ParameterDirection.Input, false, 0, 0,
                 Employee.tblSelectOrder.Columns["ShipPostalCode"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
             employeeDal.sqlCmdUpdateOrder.Parameters.Add(new System.Data.SqlClient.SqlParameter("@ShipCountry",
                 System.Data.SqlDbType.NVarChar, 15,
                 System.Data.ParameterDirection.Input, false, 0, 0,
                 Employee.tblSelectOrder.Columns["ShipCountry"].ColumnName,
-                System.Data.DataRowVersion.Original, null));
+                System.Data.DataRowVersion.Current, null));
 
             // The update parameters above refer to the columns of tblSelectOrder. The table's
             // schema therefore needs the names used there, such as OrderID and Freight.
