@@ -9,7 +9,6 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Tests
     /// <summary>
     /// The jobs of the program, each through a workspace against the Northwind database.
     /// </summary>
-    [Collection("Northwind")]
     public class JobTests
     {
         [Fact]

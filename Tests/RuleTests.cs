@@ -1,5 +1,8 @@
 using System;
+using System.Reflection;
+using System.Windows.Forms;
 using Mvc.DerivedPattern.NorthWind.Tutorial.Controllers;
+using Mvc.DerivedPattern.NorthWind.Tutorial.Harness;
 using Mvc.DerivedPattern.NorthWind.Tutorial.Models;
 using Mvc.DerivedPattern.NorthWind.Tutorial.Viewports;
 using Xunit;
@@ -38,6 +41,16 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Tests
             new Controller(model).ControlHub((Controller.NorthWindControlMessages) 5);
 
             Assert.Equal(0, raised);
+        }
+    
+        [Fact]
+        public void EmptyEmployeeTableLeavesTheTreeBlank()
+        {
+            var child = new frmNwindMdiChild();
+            typeof(frmNwindMdiChild).GetMethod("NwindModel_TreeLoaded", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(child, null);
+
+            Assert.Empty(Workspace.Find<TreeView>(child, "tvwNwindEmployees").Nodes);
         }
     }
 }

@@ -2,6 +2,9 @@ using System.Linq;
 using System.Windows.Forms;
 using Mvc.DerivedPattern.NorthWind.Tutorial.Harness;
 
+// The forms share one display and one database, so the tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Mvc.DerivedPattern.NorthWind.Tutorial.Tests
 {
     /// <summary>

@@ -79,8 +79,10 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Viewports
 			this.SuspendLayout();
 
 			// grpEmployeeDetails
-			grpEmployeeDetails.Dock = System.Windows.Forms.DockStyle.Fill;
+			grpEmployeeDetails.Dock = System.Windows.Forms.DockStyle.Top;
+			grpEmployeeDetails.Location = new System.Drawing.Point(0, 0);
 			grpEmployeeDetails.Name = "grpEmployeeDetails";
+			grpEmployeeDetails.Size = new System.Drawing.Size(722, 490);
 			grpEmployeeDetails.TabStop = false;
 			grpEmployeeDetails.Text = "Employee";
 
