@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using Mvc.DerivedPattern.NorthWind.Tutorial.Harness;
 using Xunit;
 
 namespace Mvc.DerivedPattern.NorthWind.Tutorial.Tests
@@ -11,6 +12,27 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Tests
     /// </summary>
     public class JobTests
     {
+        [Fact]
+        public void MainWindowOpensWorkspacesFromItsNewMenu()
+        {
+            var main = new frmNwindMdi();
+            // Asked before Show: without a window manager (Xvfb) the window is never maximized
+            Assert.Equal(FormWindowState.Maximized, main.WindowState);
+            main.Show();
+            Assert.Equal("NorthWind MVC Derived Pattern", main.Text);
+            Assert.Equal(new[] { "New", "Window" }, main.Menu.MenuItems.Cast<MenuItem>().Select(m => m.Text));
+            Assert.True(main.Menu.MenuItems[1].MdiList);
+
+            main.Menu.MenuItems[0].PerformClick();
+            main.Menu.MenuItems[0].PerformClick();
+            Application.DoEvents();
+
+            Assert.Equal(new[] { "NorthWind Employees", "NorthWind Employees" }, main.MdiChildren.Select(f => f.Text));
+            Assert.All(main.MdiChildren, f => Assert.Single(Workspace.Find<TreeView>(f, "tvwNwindEmployees").Nodes));
+            Assert.NotSame(((frmNwindMdiChild) main.MdiChildren[0]).NwindModel, ((frmNwindMdiChild) main.MdiChildren[1]).NwindModel);
+            main.Close();
+        }
+
         [Fact]
         public void NewWorkspaceShowsEmployeesAndTheirOrdersAfterTheFilterDate()
         {
