@@ -29,7 +29,7 @@ class TdsSession
 {
     const int PacketSize = 4096;
     static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 }; // SQL_Latin1_General_CP1_CI_AS
-    static readonly DateTime SqlEpoch = new DateTime(1900, 1, 1);
+    internal static readonly DateTime SqlEpoch = new DateTime(1900, 1, 1);
 
     readonly TcpClient client;
     readonly NetworkStream stream;
@@ -297,8 +297,9 @@ class TdsSession
                 else
                 {
                     TimeSpan since = reader.GetDateTime(i) - SqlEpoch;
-                    w.Byte(8); w.Int((int) Math.Floor(since.TotalDays));
-                    w.UInt((uint) Math.Round((since - TimeSpan.FromDays(Math.Floor(since.TotalDays))).TotalMilliseconds * 0.3));
+                    int days = (int) Math.Floor(since.TotalDays);
+                    w.Byte(8); w.Int(days);
+                    w.UInt((uint) Math.Round((since - TimeSpan.FromDays(days)).TotalMilliseconds * 0.3));
                 }
             }
         }
@@ -347,9 +348,9 @@ class TdsReader
                             ? BitConverter.ToInt32(data, at) : length == 2 ? BitConverter.ToInt16(data, at) : data[at];
                     case 0x6F:
                         return length == 8
-                            ? new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(data, at))
+                            ? TdsSession.SqlEpoch.AddDays(BitConverter.ToInt32(data, at))
                                 .AddMilliseconds(Math.Round(BitConverter.ToUInt32(data, at + 4) / 0.3))
-                            : new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(data, at))
+                            : TdsSession.SqlEpoch.AddDays(BitConverter.ToUInt16(data, at))
                                 .AddMinutes(BitConverter.ToUInt16(data, at + 2));
                     case 0x6E:
                         return (length == 8
