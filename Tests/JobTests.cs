@@ -53,9 +53,9 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Tests
         {
             var child = Workspace.Open();
             Workspace.Select(child, Workspace.Root(child));
-            Panel workspace = Workspace.Find<Panel>(child, "pnlEmployeeWorkspace");
-            Assert.Equal("ctlNorthWindHeader", workspace.Controls.Cast<Control>().Single().Name);
-            Assert.True(workspace.Controls[0].Visible);
+            Control port = Workspace.Port(child);
+            Assert.Equal("ctlNorthWindHeader", port.Name);
+            Assert.True(port.Visible);
             child.Close();
         }
 
@@ -64,7 +64,7 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Tests
         {
             var child = Workspace.Open();
             Workspace.Select(child, Workspace.Employee(child, "Tomas Reyes"));
-            Control port = Workspace.Find<Panel>(child, "pnlEmployeeWorkspace").Controls.Cast<Control>().Single();
+            Control port = Workspace.Port(child);
             Assert.Equal("ctlEmployeeDetails", port.Name);
             Assert.Equal("4", Workspace.Find<TextBox>(port, "txtEmployeeId").Text);
             Assert.Equal("Tomas", Workspace.Find<TextBox>(port, "txtFirstName").Text);
@@ -89,7 +89,7 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Tests
         {
             var child = Workspace.Open();
             Workspace.Select(child, Workspace.Order(child, "Marcus Holloway", 10255));
-            Control port = Workspace.Find<Panel>(child, "pnlEmployeeWorkspace").Controls.Cast<Control>().Single();
+            Control port = Workspace.Port(child);
             Assert.Equal("ctlOrderDetails", port.Name);
             Assert.Equal("10255", Workspace.Find<TextBox>(port, "txtOrderId").Text);
             Assert.Equal("Dune Trading Co.", Workspace.Find<TextBox>(port, "txtCustomerName").Text);

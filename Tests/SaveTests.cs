@@ -43,7 +43,7 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Tests
         {
             var child = Workspace.Open();
             TreeNode node = Workspace.Select(child, Workspace.Employee(child, "Clara Jensen"));
-            Control port = Workspace.Find<Panel>(child, "pnlEmployeeWorkspace").Controls[0];
+            Control port = Workspace.Port(child);
             try
             {
                 SaveEmployee(port, "Klara", "Redmond");
@@ -67,7 +67,7 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Tests
         {
             var child = Workspace.Open();
             Workspace.Select(child, Workspace.Order(child, "Tomas Reyes", 10256));
-            Control port = Workspace.Find<Panel>(child, "pnlEmployeeWorkspace").Controls[0];
+            Control port = Workspace.Port(child);
             Workspace.Find<TextBox>(port, "txtFreightCost").Text = "$1,234.50";
             Workspace.Find<OrdersDateTimePicker>(port, "dtpRequiredDate").Value = new DateTime(1997, 10, 3);
             Workspace.Find<OrdersDateTimePicker>(port, "dtpShippedDate").Checked = false;
@@ -94,7 +94,7 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Tests
         {
             var child = Workspace.Open();
             Workspace.Select(child, Workspace.Order(child, "Anna Berglund", 10252));
-            Control port = Workspace.Find<Panel>(child, "pnlEmployeeWorkspace").Controls[0];
+            Control port = Workspace.Port(child);
             TextBox freight = Workspace.Find<TextBox>(port, "txtFreightCost");
             freight.Focus();
             freight.Text = "$1,234.50";

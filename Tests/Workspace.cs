@@ -32,6 +32,14 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Tests
             return node;
         }
 
+        /// <summary>
+        /// The one viewport the workspace panel shows.
+        /// </summary>
+        internal static Control Port(frmNwindMdiChild child)
+        {
+            return Find<Panel>(child, "pnlEmployeeWorkspace").Controls.Cast<Control>().Single();
+        }
+
         internal static TreeNode Root(frmNwindMdiChild child)
         {
             return Find<TreeView>(child, "tvwNwindEmployees").Nodes[0];
