@@ -88,6 +88,28 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Tests
             Assert.Equal(new DateTime(1997, 8, 22), saved["OrderDate"]);
             Assert.Equal("Oslo", saved["ShipCity"]);
         }
+
+        [Fact]
+        public void SavedOrderReadsItsFreightInTheCurrentCulturesCurrency()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+            try
+            {
+                var child = Workspace.Open();
+                Workspace.Select(child, Workspace.Order(child, "Leah Okafor", 10257));
+                Control port = Workspace.Port(child);
+                Workspace.Find<TextBox>(port, "txtFreightCost").Text = "\u00a31,090.10";
+                Workspace.Find<Button>(port, "btnSave").PerformClick();
+                child.Close();
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            Assert.Equal(1090.10m, LoadOrder(10257)["Freight"]);
+        }
     
         [Fact]
         public void FreightTextLeavingItsFieldIsReadBackAsADecimal()

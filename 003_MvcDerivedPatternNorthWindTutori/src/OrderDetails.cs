@@ -540,9 +540,9 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Viewports
 			else boundRow["ShippedDate"] = System.DBNull.Value;
 
 			// The textbox holds the text produced by freight_Format, so the dollar sign is removed
-			// before conversion, e.g. "$32.38" becomes 32.38.
-			boundRow["Freight"] = Convert.ToDecimal(
-				txtFreightCost.Text.Replace("$", ""));
+			// and the rest read as the current culture's currency, e.g. "$32.38" becomes 32.38.
+			boundRow["Freight"] = decimal.Parse(
+				txtFreightCost.Text.Replace("$", ""), System.Globalization.NumberStyles.Currency);
 
 			boundRow.EndEdit();
 
