@@ -54,17 +54,22 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Models
             // open when it was already open, so both reads share it.
             employeeDal.sqlConNwind.Open();
 
-            // One adapter serves every query. SelectCommand must be swapped before each Fill,
-            // because Fill runs whichever command is set at that moment.
-            employeeDal.sqlDadMultiUse.SelectCommand = employeeDal.sqlCmdLoadAllEmployees;
-            // The second argument names the table in the dataset that receives the rows. It comes
-            // from the typed table, so renaming a table keeps this in step.
-            employeeDal.sqlDadMultiUse.Fill(Employee, Employee.tblLoadAllEmployees.TableName);
+            try
+            {
+                // One adapter serves every query. SelectCommand must be swapped before each Fill,
+                // because Fill runs whichever command is set at that moment.
+                employeeDal.sqlDadMultiUse.SelectCommand = employeeDal.sqlCmdLoadAllEmployees;
+                // The second argument names the table in the dataset that receives the rows. It comes
+                // from the typed table, so renaming a table keeps this in step.
+                employeeDal.sqlDadMultiUse.Fill(Employee, Employee.tblLoadAllEmployees.TableName);
 
-            employeeDal.sqlDadMultiUse.SelectCommand = employeeDal.sqlCmdLoadAllOrders;
-            employeeDal.sqlDadMultiUse.Fill(Employee, Employee.tblLoadAllOrders.TableName);
-
-            this.CloseDalConnection();
+                employeeDal.sqlDadMultiUse.SelectCommand = employeeDal.sqlCmdLoadAllOrders;
+                employeeDal.sqlDadMultiUse.Fill(Employee, Employee.tblLoadAllOrders.TableName);
+            }
+            finally
+            {
+                this.CloseDalConnection();
+            }
 
             // Raise the 'TreeLoaded' Event
             if (TreeLoaded != null)
@@ -174,9 +179,14 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Models
                 Employee.tblSelectEmployee.Columns["Notes"].ColumnName,
                 System.Data.DataRowVersion.Current, null));
 
-            employeeDal.sqlDadMultiUse.Fill(Employee, Employee.tblSelectEmployee.TableName);
-
-            this.CloseDalConnection();
+            try
+            {
+                employeeDal.sqlDadMultiUse.Fill(Employee, Employee.tblSelectEmployee.TableName);
+            }
+            finally
+            {
+                this.CloseDalConnection();
+            }
 
             // Raise the 'EmployeeDetailSelected' Event
             if (EmployeeDetailSelected != null)
@@ -263,19 +273,24 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Models
 
             // The update parameters above refer to the columns of tblSelectOrder. The table's
             // schema therefore needs the names used there, such as OrderID and Freight.
-            employeeDal.sqlDadMultiUse.Fill(Employee, Employee.tblSelectOrder.TableName);
+            try
+            {
+                employeeDal.sqlDadMultiUse.Fill(Employee, Employee.tblSelectOrder.TableName);
 
-            // Get the Order Details for the selected order
-            employeeDal.sqlDadMultiUse.SelectCommand = employeeDal.sqlCmdSelectOrderDetails;
-            // This Fill reuses the open connection. The line-item select command stays on the
-            // adapter after this method returns.
-            employeeDal.sqlDadMultiUse.Fill(Employee, Employee.tblSelectOrderDetails.TableName);
+                // Get the Order Details for the selected order
+                employeeDal.sqlDadMultiUse.SelectCommand = employeeDal.sqlCmdSelectOrderDetails;
+                // This Fill reuses the open connection. The line-item select command stays on the
+                // adapter after this method returns.
+                employeeDal.sqlDadMultiUse.Fill(Employee, Employee.tblSelectOrderDetails.TableName);
 
-            // Accept changes; IMPORTANT
-            Employee.tblSelectEmployee.AcceptChanges();
-            Employee.tblSelectOrderDetails.AcceptChanges();
-
-            this.CloseDalConnection();
+                // Accept changes; IMPORTANT
+                Employee.tblSelectOrder.AcceptChanges();
+                Employee.tblSelectOrderDetails.AcceptChanges();
+            }
+            finally
+            {
+                this.CloseDalConnection();
+            }
 
             // Raise the 'OrderSelected' Event
             if (OrderSelected != null)
@@ -286,16 +301,21 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Models
         {
             employeeDal.sqlConNwind.Open();
 
-            // This uses whatever UpdateCommand the shared adapter holds now. Only
-            // LoadEmployeeDetails sets it to the employee update, and LoadOrderDetails replaces it
-            // with the order update. So this must follow a LoadEmployeeDetails call with no
-            // LoadOrderDetails in between.
-            employeeDal.sqlDadMultiUse.Update(Employee, Employee.tblSelectEmployee.TableName);
+            try
+            {
+                // This uses whatever UpdateCommand the shared adapter holds now. Only
+                // LoadEmployeeDetails sets it to the employee update, and LoadOrderDetails replaces it
+                // with the order update. So this must follow a LoadEmployeeDetails call with no
+                // LoadOrderDetails in between.
+                employeeDal.sqlDadMultiUse.Update(Employee, Employee.tblSelectEmployee.TableName);
 
-            // Accept changes; IMPORTANT
-            Employee.tblSelectEmployee.AcceptChanges();
-
-            this.CloseDalConnection();
+                // Accept changes; IMPORTANT
+                Employee.tblSelectEmployee.AcceptChanges();
+            }
+            finally
+            {
+                this.CloseDalConnection();
+            }
 
             // Raise the 'EmployeeUpdated' Event
             if (EmployeeUpdated != null)
@@ -306,14 +326,19 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Models
         {
             employeeDal.sqlConNwind.Open();
 
-            // Like UpdateEmployeeDetails, this relies on the UpdateCommand left by the last load.
-            // It must follow LoadOrderDetails, not LoadEmployeeDetails.
-            employeeDal.sqlDadMultiUse.Update(Employee, Employee.tblSelectOrder.TableName);
+            try
+            {
+                // Like UpdateEmployeeDetails, this relies on the UpdateCommand left by the last load.
+                // It must follow LoadOrderDetails, not LoadEmployeeDetails.
+                employeeDal.sqlDadMultiUse.Update(Employee, Employee.tblSelectOrder.TableName);
 
-            // Accept changes; IMPORTANT
-            Employee.tblSelectOrder.AcceptChanges();
-
-            this.CloseDalConnection();
+                // Accept changes; IMPORTANT
+                Employee.tblSelectOrder.AcceptChanges();
+            }
+            finally
+            {
+                this.CloseDalConnection();
+            }
 
             // Raise the 'OrderUpdated' Event
             if (OrderUpdated != null)
