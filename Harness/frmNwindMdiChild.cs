@@ -24,7 +24,7 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Harness
 		/// </summary>
 		private static Controller NwindController;
 		internal Model NwindModel;
-		private EmployeeDetails eDatailsPort;
+		private EmployeeDetails eDetailsPort;
 		private OrderDetails eOrderDetailsPort;
 		private NorthWindHeader eHeaderPort;
 		private System.ComponentModel.Container components = null;
@@ -41,7 +41,7 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Harness
 			tvwNwindEmployees.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.tvwNwindEmployees_AfterSelect);
 
 			eHeaderPort = new NorthWindHeader();
-			eDatailsPort = new EmployeeDetails(NwindController, NwindModel);
+			eDetailsPort = new EmployeeDetails(NwindController, NwindModel);
 			eOrderDetailsPort =new OrderDetails(NwindController, NwindModel);
 		}
 
@@ -137,9 +137,9 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Harness
 				case "Mvc.DerivedPattern.NorthWind.Tutorial.Harness.frmNwindMdiChild+EmployeeNode":
 				{
 					pnlEmployeeWorkspace.Controls.Clear();
-					pnlEmployeeWorkspace.Controls.Add(this.eDatailsPort);
+					pnlEmployeeWorkspace.Controls.Add(this.eDetailsPort);
 					// Make sure the details port displays correctly
-					eDatailsPort.Show(((EmployeeNode) e.Node).Id);
+					eDetailsPort.Show(((EmployeeNode) e.Node).Id);
 					break;
 				}
 				case "Mvc.DerivedPattern.NorthWind.Tutorial.Harness.frmNwindMdiChild+OrderNode":

@@ -53,7 +53,7 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Viewports
 		private System.Windows.Forms.DataGridTableStyle orderDetailsTableStyle;
 		private System.Windows.Forms.DataGridTextBoxColumn tbcProductName;
 		private System.Windows.Forms.DataGridTextBoxColumn tbcUnitPrice;
-		private System.Windows.Forms.DataGridTextBoxColumn tbcQuantitiy;
+		private System.Windows.Forms.DataGridTextBoxColumn tbcQuantity;
 		private System.Windows.Forms.DataGridTextBoxColumn tbcDiscount;
 		private Mvc.DerivedPattern.NorthWind.Tutorial.Controllers.Controller NwindController;
 		private Mvc.DerivedPattern.NorthWind.Tutorial.Models.Model NwindModel;
@@ -143,7 +143,7 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Viewports
 		  orderDetailsTableStyle = new System.Windows.Forms.DataGridTableStyle();
 		  tbcProductName = new System.Windows.Forms.DataGridTextBoxColumn();
 		  tbcUnitPrice = new System.Windows.Forms.DataGridTextBoxColumn();
-		  tbcQuantitiy = new System.Windows.Forms.DataGridTextBoxColumn();
+		  tbcQuantity = new System.Windows.Forms.DataGridTextBoxColumn();
 		  tbcDiscount = new System.Windows.Forms.DataGridTextBoxColumn();
 		  grpOrderDetails.SuspendLayout(); grpDetails.SuspendLayout();
 		  ((System.ComponentModel.ISupportInitialize)(dgdOrderDetails)).BeginInit();
@@ -422,7 +422,7 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Viewports
 		  orderDetailsTableStyle.GridColumnStyles.AddRange(
 			  new System.Windows.Forms.DataGridColumnStyle[] {
 				 tbcProductName, tbcUnitPrice,
-				 tbcQuantitiy, tbcDiscount});
+				 tbcQuantity, tbcDiscount});
 		  orderDetailsTableStyle.HeaderForeColor =
 			  System.Drawing.SystemColors.ControlText;
 		  orderDetailsTableStyle.MappingName = "tblSelectOrderDetails";
@@ -441,12 +441,12 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Viewports
 		  tbcUnitPrice.MappingName = "UnitPrice";
 		  tbcUnitPrice.Width = 75;
 
-		  // tbcQuantitiy
-		  tbcQuantitiy.Format = "";
-		  tbcQuantitiy.FormatInfo = null;
-		  tbcQuantitiy.HeaderText = "Quantity";
-		  tbcQuantitiy.MappingName = "Quantity";
-		  tbcQuantitiy.Width = 75;
+		  // tbcQuantity
+		  tbcQuantity.Format = "";
+		  tbcQuantity.FormatInfo = null;
+		  tbcQuantity.HeaderText = "Quantity";
+		  tbcQuantity.MappingName = "Quantity";
+		  tbcQuantity.Width = 75;
 
 		  // tbcDiscount
 		  tbcDiscount.Format = "#0.00%";
