@@ -187,7 +187,7 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Harness
 					// A null FirstName or LastName throws here, because the cast to string fails
 					// on DBNull.
 					string nameAsString = (string) dr["FirstName"] + " " + (string) dr["LastName"];
-					EmployeeNode newEmployeeNode = new EmployeeNode(nameAsString, (int) dr["EmployeeID"], this, model);
+					new EmployeeNode(nameAsString, (int) dr["EmployeeID"], this, model);
 				}
 			}
 
@@ -239,7 +239,7 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Harness
 					nodeName = "Order Number : " + 
 						           System.Convert.ToString((int) drv["OrderID"]) + " - " + 
 						           ((System.DateTime) drv["OrderDate"]).ToString("dd-MM-yyyy");
-					OrderNode newOrderNode = new OrderNode(nodeName, (int) drv["OrderID"], this);
+					new OrderNode(nodeName, (int) drv["OrderID"], this);
 				}
 
 				// Add the tree
@@ -263,8 +263,7 @@ namespace Mvc.DerivedPattern.NorthWind.Tutorial.Harness
 				System.Data.DataRow employee = model.Employee.tblSelectEmployee[0];
 				if ((int) employee["EmployeeID"] == this.Id)
 				{	// Update the node text when name is changed
-					string nameAsString = (string) employee["FirstName"] + " " + (string) employee["LastName"];
-					this.Text = nameAsString;
+					this.Text = (string) employee["FirstName"] + " " + (string) employee["LastName"];
 				}
 				return;
 			}
