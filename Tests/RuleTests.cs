@@ -10,7 +10,7 @@ using Xunit;
 namespace Mvc.DerivedPattern.NorthWind.Tutorial.Tests
 {
     /// <summary>
-    /// The rules the jobs rest on that need no database.
+    /// The rules of the date picker, the controller and the tree that need no database.
     /// </summary>
     public class RuleTests
     {

@@ -8,9 +8,9 @@ using Xunit;
 namespace Mvc.DerivedPattern.NorthWind.Tutorial.Tests
 {
     /// <summary>
-    /// The jobs of the program, each through a workspace against the Northwind database.
+    /// The main window, and what a workspace shows against the Northwind database.
     /// </summary>
-    public class JobTests
+    public class WorkspaceTests
     {
         [Fact]
         public void MainWindowOpensWorkspacesFromItsNewMenu()
